@@ -29,7 +29,7 @@ public class CameraManager : Singleton<CameraManager>
     {
         get{ return _currentFieldOfView; }
         // Any assigned value is clamped to 50..110, so a speed-derived 130 is stored as 110.
-        set{ _currentFieldOfView = Mathf.Clamp(value, 50, 110); }
+        set{ _currentFieldOfView = Mathf.Clamp(value, 50, 110); Camera.main.fieldOfView = _currentFieldOfView; }
     }
 
     float _currentFieldOfView;

@@ -298,5 +298,9 @@ public class Player : MonoBehaviour, DestructibleInterface
     {
         // Integer division: 1 damage gives a shake of 0, and 5 damage gives 2.
         Singleton<CameraManager>.Instance.shake(0.5f, dmg/2);
+        if (isVibration)
+        {
+            Handheld.Vibrate();
+        }
     }
 }

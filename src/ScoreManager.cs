@@ -156,7 +156,7 @@ public class ScoreManager : Singleton<ScoreManager>
 
     void Update()
     {
-        if (Assets.ResourcesPerso.Scripts.UI.UIGameOver.Instance.currentState == Assets.ResourcesPerso.Scripts.UI.UIGameOver.GameOverState.playing)
+        if (Assets.ResourcesPerso.Scripts.UI.UIGameOver.Instance.currentState == Assets.ResourcesPerso.Scripts.UI.UIGameOver.State.GameIsRunning)
         {
             ScoreManager.Instance.GetCurrentGameScore().UpdateCurrentFlyTime(Time.deltaTime);
         }

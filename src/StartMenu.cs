@@ -100,7 +100,7 @@ public class StartMenu : Singleton<StartMenu>
         AsteroidsDeco.SetActive(true);
 
         // Launch motion
-        Singleton<CameraManager>.Instance.changeCameraState(CameraManager.CameraType.stackToTarget, TrajetCamera, true, gyroModeEnable: true);
+        Singleton<CameraManager>.Instance.changeCameraState(CameraManager.CameraType.stackToTarget, TrajetCamera, true, doRotation: true);
 
         // The menu runs at its own time scale. StartGame puts the scale back to 1.
         Time.timeScale = TimeScale;
@@ -161,6 +161,7 @@ public class StartMenu : Singleton<StartMenu>
         Time.timeScale = 1;
 
         Singleton<GameManager>.Instance.restartTheGame(galaxy);
+        Singleton<Assets.ResourcesPerso.Scripts.UI.UIGameOver>.Instance.currentState = Assets.ResourcesPerso.Scripts.UI.UIGameOver.State.GameIsRunning;
         UIStartMenu.SetActive(false);
         UISelectGalaxy.SetActive(false);
         AsteroidsDeco.SetActive(false);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PrintText : MonoBehaviour
+{
+    public static bool isActive = true;
+}

@@ -9,8 +9,22 @@ public static class Program
 {
     public const string Help = "commands: click NAME | press NAME | release NAME | type NAME TEXT | touch X Y | untouch | gaze NAME | wait SECONDS | show | quit";
 
+    /// <summary>The console, collapsing a line repeated within the last few (as Unity's console can).</summary>
+    class Collapse : System.IO.StringWriter
+    {
+        readonly System.Collections.Generic.Queue<string> recent = new System.Collections.Generic.Queue<string>();
+        public override void WriteLine(string value)
+        {
+            if (recent.Contains(value)) return;
+            recent.Enqueue(value);
+            if (recent.Count > 4) recent.Dequeue();
+            Console.WriteLine(value);
+        }
+    }
+
     public static void Main(string[] args)
     {
+        Engine.Log = new Collapse();
         Start(args);
         Console.WriteLine(Help);
         string line;
@@ -20,11 +34,14 @@ public static class Program
         }
     }
 
+    static bool oculus;
+
     /// <summary>Flags: --gyroscope (the device has one), --oculus (the Oculus VR manager).</summary>
     public static void Start(string[] flags)
     {
         SystemInfo.supportsGyroscope = flags.Contains("--gyroscope");
-        Scene.Build(flags.Contains("--oculus"));
+        oculus = flags.Contains("--oculus");
+        Scene.Build(oculus);
         Engine.Frame();
     }
 
@@ -76,6 +93,8 @@ public static class Program
                 Transform frame = head.transform.parent;
                 Vector3 look = target.transform.position - head.transform.position;
                 Cardboard.SDK.HeadRotation = Quaternion.LookRotation(frame == null ? look : Quaternion.Inverse(frame.rotation) * look);
+                // With the Oculus variant, Unity's own VR turns the camera with the headset.
+                if (oculus) head.transform.localRotation = Cardboard.SDK.HeadRotation;
                 break;
             case "wait":
                 if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number) || number < 0)

@@ -99,7 +99,7 @@ public static class Scene
         // The asteroid prefab and its pool.
         GameObject asteroid = Obj("Asteroid");
         asteroid.tag = "SpawnedAsteroides";
-        asteroid.transform.localScale = Vector3.one * 12;
+        asteroid.transform.localScale = Vector3.one * 16;
         asteroid.AddComponent<Destructible>().MaximumHealth = 3;
         asteroid.AddComponent<Rigidbody>();
         asteroid.AddComponent<SphereCollider>();
@@ -111,8 +111,8 @@ public static class Scene
         pool.numberOfStages = 2;
         pool.countPerStage = 15;
 
-        // The sun, its planets and the bodies that orbit.
-        GameObject sun = Obj("Sun");
+        // The sun, its planets and the bodies that orbit; the ship starts at the origin, outside the planets' orbits.
+        GameObject sun = Obj("Sun", null, 0, 0, 3500);
         GameObject trajet = Obj("TrajetCamera", sun, 0, 1, -5);
         TournerSimple trajetTurn = trajet.AddComponent<TournerSimple>();
         trajetTurn.target = sun;
@@ -132,17 +132,17 @@ public static class Scene
             Obj("Surface", planet).AddComponent<MeshRenderer>();
             planet.AddComponent<Planet>();
         }
-        Tourner moon = Obj("Moon", null, 3, 0, 0).AddComponent<Tourner>();
+        Tourner moon = Obj("Moon", null, 3, 0, 3500).AddComponent<Tourner>();
         moon.target = sun.transform;
         moon.speedRotateAroundTarget = 0.5f;
         moon.speedRotateSurElleMeme = 10;
         moon.collapsing = 0.8f;
         moon.drawnLine = true;
-        TournerOld oldMoon = Obj("OldMoon", null, 0, 0, 4).AddComponent<TournerOld>();
+        TournerOld oldMoon = Obj("OldMoon", null, 0, 0, 3504).AddComponent<TournerOld>();
         oldMoon.target = sun.transform;
         oldMoon.speedRotateAroundTarget = 5;
-        Obj("Spinner", null, 0, 2, 0).AddComponent<tourner>();
-        PlanetWorldTONOTUSE world = Obj("OldWorld", null, 5, 0, 0).AddComponent<PlanetWorldTONOTUSE>();
+        Obj("Spinner", null, 0, 2, 3500).AddComponent<tourner>();
+        PlanetWorldTONOTUSE world = Obj("OldWorld", null, 5, 0, 3500).AddComponent<PlanetWorldTONOTUSE>();
         world.target = sun.transform;
         world.speedRotateAroundTarget = 0.1f;
         GameObject asteroidsDeco = Obj("AsteroidsDeco", sun);
@@ -272,7 +272,7 @@ public static class Scene
             little.VelocityMinOrigine = 1;
             little.VelocityMaxOrigine = 2;
             little.IsRandomVelocityDirection = false;
-            little.AreaRandomVelocityDirection = 30;
+            little.AreaRandomVelocityDirection = 12;
         }
 
         // The menu panels.

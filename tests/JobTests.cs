@@ -208,8 +208,10 @@ public class JobTests : GameTest
     {
         Launch();
         Play();
+        Run("wait 2");
         Land();
         Assert.Equal("Succeed !", Text("Title"));
+        Assert.Equal("2", Text("ThisFlyTime"));
         Assert.Equal("1/8 (G-0)", Text("ReachedPlanets"));
         Assert.True(int.Parse(Text("Score")) >= 200);
         Life.currentHealth = 50;

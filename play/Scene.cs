@@ -100,7 +100,9 @@ public static class Scene
         GameObject asteroid = Obj("Asteroid");
         asteroid.tag = "SpawnedAsteroides";
         asteroid.transform.localScale = Vector3.one * 16;
-        asteroid.AddComponent<Destructible>().MaximumHealth = 3;
+        Destructible rockLife = asteroid.AddComponent<Destructible>();
+        rockLife.MaximumHealth = 3;
+        rockLife.collisionDamage = 20;
         asteroid.AddComponent<Rigidbody>();
         asteroid.AddComponent<SphereCollider>();
         asteroid.AddComponent<AsteroidsMoveStreight>();

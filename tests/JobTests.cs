@@ -178,13 +178,13 @@ public class JobTests : GameTest
         Launch();
         Play();
         Run("wait 1");
-        Rock(20);
+        int hit = Rock(20).GetComponent<Destructible>().collisionDamage;
         Assert.True(Until(() => Life.currentHealth < 100));
-        Assert.Equal(90, Life.currentHealth);
+        Assert.Equal(100 - hit, Life.currentHealth);
         Assert.True(Shaking);
         Assert.Equal(1, Logged("vibrate"));
         Run("wait 0.1");
-        Assert.Equal(0.9f, Get<UISlider>("HealthSlider").value, 3);
+        Assert.Equal(1 - hit / 100f, Get<UISlider>("HealthSlider").value, 3);
         Rock(20).GetComponent<Destructible>().collisionDamage = 100;
         Assert.True(Until(() => !Life.IsAlive));
         UILeaderboard board = Singleton<UILeaderboard>.Instance;

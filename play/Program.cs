@@ -80,8 +80,7 @@ public static class Program
                 break;
             case "touch":
                 float x, y;
-                string[] xy = words.Length > 1 ? words[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Concat(words.Skip(2)).ToArray() : new string[0];
-                if (xy.Length < 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) || !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+                if (words.Length < 3 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x) || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
                     return "touch needs X Y in pixels";
                 Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(x, y), phase = TouchPhase.Stationary } };
                 break;

@@ -61,15 +61,12 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
     }
 
-    public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
-
     public static class RenderSettings
     {
         public static Material skybox;
         public static bool fog;
         public static float fogDensity;
         public static Color fogColor;
-        public static FogMode fogMode = FogMode.ExponentialSquared;
     }
 
     public static class Resources
@@ -213,7 +210,7 @@ namespace UnityEngine
                     {
                         string[] p = line.Split('\t');
                         if (p.Length < 3) continue;
-                        values[p[0]] = p[1] == "i" ? int.Parse(p[2]) : p[1] == "f" ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : (object)p[2];
+                        values[p[0]] = p[1] == "i" ? int.Parse(p[2]) : (object)p[2];
                     }
                 }
                 return values;
@@ -231,8 +228,8 @@ namespace UnityEngine
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, object> pair in Values)
             {
-                string kind = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
-                lines.Add(pair.Key + "\t" + kind + "\t" + Convert.ToString(pair.Value, System.Globalization.CultureInfo.InvariantCulture).Replace('\t', ' ').Replace('\n', ' '));
+                string kind = pair.Value is int ? "i" : "s";
+                lines.Add(pair.Key + "\t" + kind + "\t" + pair.Value.ToString().Replace('\t', ' ').Replace('\n', ' '));
             }
             File.WriteAllLines(_path, lines);
         }
@@ -240,10 +237,8 @@ namespace UnityEngine
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static int GetInt(string key, int defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
     }
 }

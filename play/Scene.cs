@@ -57,7 +57,7 @@ public static class Scene
         // The player rig: ship (grandparent), turret (parent), Player. Created before GameManager.
         GameObject ship = Obj("Ship");
         SpaceController shipController = ship.AddComponent<SpaceController>();
-        shipController.maxVelocity = 60;
+        shipController.maxVelocity = 20;
         GameObject turret = Obj("Turret", ship);
         SpaceController turretController = turret.AddComponent<SpaceController>();
         turretController.maxVelocity = 0;
@@ -113,8 +113,10 @@ public static class Scene
         pool.numberOfStages = 2;
         pool.countPerStage = 15;
 
-        // The sun, its planets and the bodies that orbit; the ship starts at the origin, outside the planets' orbits.
-        GameObject sun = Obj("Sun", null, 0, 0, 3500);
+        // The sun at the origin, where every flight starts: GameManager scales it (planets are its children) with the
+        // ship's speed. Its menu scale keeps the planets' triggers away from the ship there too.
+        GameObject sun = Obj("Sun");
+        sun.transform.localScale = Vector3.one * 100;
         GameObject trajet = Obj("TrajetCamera", sun, 0, 1, -5);
         TournerSimple trajetTurn = trajet.AddComponent<TournerSimple>();
         trajetTurn.target = sun;
@@ -134,17 +136,17 @@ public static class Scene
             Obj("Surface", planet).AddComponent<MeshRenderer>();
             planet.AddComponent<Planet>();
         }
-        Tourner moon = Obj("Moon", null, 3, 0, 3500).AddComponent<Tourner>();
+        Tourner moon = Obj("Moon", null, 3, 0, 0).AddComponent<Tourner>();
         moon.target = sun.transform;
         moon.speedRotateAroundTarget = 0.5f;
         moon.speedRotateSurElleMeme = 10;
         moon.collapsing = 0.8f;
         moon.drawnLine = true;
-        TournerOld oldMoon = Obj("OldMoon", null, 0, 0, 3504).AddComponent<TournerOld>();
+        TournerOld oldMoon = Obj("OldMoon", null, 0, 0, 4).AddComponent<TournerOld>();
         oldMoon.target = sun.transform;
         oldMoon.speedRotateAroundTarget = 5;
-        Obj("Spinner", null, 0, 2, 3500).AddComponent<tourner>();
-        PlanetWorldTONOTUSE world = Obj("OldWorld", null, 5, 0, 3500).AddComponent<PlanetWorldTONOTUSE>();
+        Obj("Spinner", null, 0, 2, 0).AddComponent<tourner>();
+        PlanetWorldTONOTUSE world = Obj("OldWorld", null, 5, 0, 0).AddComponent<PlanetWorldTONOTUSE>();
         world.target = sun.transform;
         world.speedRotateAroundTarget = 0.1f;
         GameObject asteroidsDeco = Obj("AsteroidsDeco", sun);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Flies its object forward at maxVelocity. Steering: a held finger turns toward the touched side
-/// of the screen; with doRotation off (gyroscope) it turns toward where the main camera looks.
+/// of the screen; with doRotation off (gyroscope) it turns toward where the device points.
 /// </summary>
 public class SpaceController : MonoBehaviour
 {
@@ -17,6 +17,11 @@ public class SpaceController : MonoBehaviour
 
     void FixedUpdate()
     {
+        // A dead ship neither flies nor steers (a forfeit kills it without hiding it).
+        if (!GetComponentInChildren<Destructible>().IsAlive)
+        {
+            return;
+        }
         transform.position += transform.forward * maxVelocity * Time.deltaTime;
 
         if (!doRotation)
@@ -24,7 +29,10 @@ public class SpaceController : MonoBehaviour
             _fingerId = -1;
             if (Camera.main != null)
             {
-                transform.rotation = Quaternion.RotateTowards(transform.rotation, Camera.main.transform.rotation, turnSpeed * Time.deltaTime);
+                // Where the device points: the head pose read from the gyroscope, in the camera rig's frame.
+                Transform rig = Camera.main.transform.parent;
+                Quaternion look = rig != null ? rig.rotation * Cardboard.SDK.HeadRotation : Cardboard.SDK.HeadRotation;
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, look, turnSpeed * Time.deltaTime);
             }
             return;
         }

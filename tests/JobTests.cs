@@ -136,7 +136,7 @@ public class JobTests : GameTest
         Run("press FireButton");
         Run("release FireButton");
         Assert.Equal(99, life.currentHealth);
-        Assert.True(Vector3.Dot(rock.GetComponent<AsteroidsMoveStreight>().mVelocity, Ship.forward) > 10);
+        Assert.True(Vector3.Dot(rock.GetComponent<AsteroidsMoveStreight>().mVelocity, Ship.forward) > 3);
         Assert.Equal(1, Score.GetAsteroidsDestroyed());
         Run("wait 0.5");
         Player._this.AutoShoot = true;
@@ -154,6 +154,8 @@ public class JobTests : GameTest
         field.probaToSpawn = 0;
         nebula.probaToSpawn = 1;
         Play();
+        // Away from the target, so no landing ends the phases.
+        Ship.rotation = Quaternion.LookRotation(-Game.planeteToReach.transform.position);
         Assert.Equal("Asteroid field !", Text("PhaseWarning"));
         Run("wait 3.1");
         Assert.Equal("AsteroidFieldMusic", Music);
@@ -199,7 +201,17 @@ public class JobTests : GameTest
         Assert.Equal("MenuMusic", Music);
         Restart();
         Run("click LeaderboardButton");
-        Assert.Equal("Bob", Singleton<UILeaderboard>.Instance.names[5].text);
+        board = Singleton<UILeaderboard>.Instance;
+        Assert.Equal("Bob", board.names[5].text);
+        Run("click LeaderboardBackButton");
+        Play();
+        Run("wait 1");
+        Rock(20).GetComponent<Destructible>().collisionDamage = 100;
+        Assert.True(Until(() => !Life.IsAlive));
+        Assert.True(Shown("NameInput"));
+        Assert.Equal("Bob", board.input.value);
+        Run("click LeaderboardBackButton");
+        Assert.Equal(2, Singleton<ScoreManager>.Instance.GetLeaderboard().Count(s => s.mName == "Bob"));
         Assert.Empty(Engine.Errors);
     }
 
@@ -255,6 +267,10 @@ public class JobTests : GameTest
         Assert.False(Shown("UIGameOver"));
         Assert.Equal("MenuMusic", Music);
         Assert.Equal(1f, Time.timeScale);
+        at = Ship.position;
+        Run("wait 60");
+        Assert.Equal(at, Ship.position);
+        Assert.False(Shown("UIGameOver"));
         Assert.Empty(Engine.Errors);
     }
 
@@ -287,6 +303,13 @@ public class JobTests : GameTest
         Assert.Equal("Deactivated", Text("GyroButtonLabel"));
         Run("click GyroButton");
         Assert.Equal("Activated", Text("GyroButtonLabel"));
+        Run("click OptionsBackButton");
+        Run("click ContinueButton");
+        Run("wait 3");
+        Transform target = Game.planeteToReach.transform;
+        Run("gaze " + target.name);
+        Run("wait 4");
+        Assert.True(Vector3.Angle(Ship.forward, target.position - Ship.position) < 5);
         Assert.Empty(Engine.Errors);
     }
 

@@ -119,8 +119,9 @@ namespace UnityEngine
         }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            List<T> list = new List<T>();
-            Collect(this, includeInactive, list);
+            // This object is always searched, whatever its state; includeInactive is for the children.
+            List<T> list = new List<T>(GetComponents<T>());
+            foreach (Transform child in transform.children.ToArray()) Collect(child.gameObject, includeInactive, list);
             return list.ToArray();
         }
         static void Collect<T>(GameObject go, bool includeInactive, List<T> list)

@@ -36,11 +36,12 @@ public static class Program
 
     static bool oculus;
 
-    /// <summary>Flags: --gyroscope (the device has one), --oculus (the Oculus VR manager).</summary>
+    /// <summary>Flags: --gyroscope (the device has one), --oculus (the Oculus VR manager, with a gyroscope).</summary>
     public static void Start(string[] flags)
     {
-        SystemInfo.supportsGyroscope = flags.Contains("--gyroscope");
         oculus = flags.Contains("--oculus");
+        // The Oculus variant runs in a headset whose phone always has a gyroscope.
+        SystemInfo.supportsGyroscope = oculus || flags.Contains("--gyroscope");
         Scene.Build(oculus);
         Engine.Frame();
     }

@@ -83,7 +83,14 @@ public class Player : MonoBehaviour, DestructibleInterface
     {
         Singleton<CameraManagerVR>.Instance.Is3DModeHandler += Update3DMode;
         // In 2D the gyroscope choice made in Options before the first game is kept.
-        if (Singleton<CameraManagerVR>.Instance.Is3DMode) Update3DMode(true); else switchInternExternCamera(false);
+        if (Singleton<CameraManagerVR>.Instance.Is3DMode)
+        {
+            Update3DMode(true);
+        }
+        else
+        {
+            switchInternExternCamera(false);
+        }
     }
 
     void Update3DMode(bool is3D)

@@ -391,6 +391,11 @@ public class JobTests : GameTest
         Run("click ContinueButton");
         Run("wait 0.1");
         Assert.False(Shown("FireButton"));
+        Run("wait 3");
+        Transform target = Game.planeteToReach.transform;
+        Run("gaze " + target.name);
+        Run("wait 4");
+        Assert.True(Vector3.Angle(Ship.forward, target.position - Ship.position) < 5);
         Assert.Empty(Engine.Errors);
     }
 

@@ -305,11 +305,7 @@ public class JobTests : GameTest
         Assert.Equal("Activated", Text("GyroButtonLabel"));
         Run("click OptionsBackButton");
         Run("click ContinueButton");
-        Run("wait 3");
-        Transform target = Game.planeteToReach.transform;
-        Run("gaze " + target.name);
-        Run("wait 4");
-        Assert.True(Vector3.Angle(Ship.forward, target.position - Ship.position) < 5);
+        GazeTurnsTheShipToTheTarget();
         Assert.Empty(Engine.Errors);
     }
 
@@ -391,11 +387,7 @@ public class JobTests : GameTest
         Run("click ContinueButton");
         Run("wait 0.1");
         Assert.False(Shown("FireButton"));
-        Run("wait 3");
-        Transform target = Game.planeteToReach.transform;
-        Run("gaze " + target.name);
-        Run("wait 4");
-        Assert.True(Vector3.Angle(Ship.forward, target.position - Ship.position) < 5);
+        GazeTurnsTheShipToTheTarget();
         Assert.Empty(Engine.Errors);
     }
 

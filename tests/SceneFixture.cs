@@ -75,6 +75,16 @@ public abstract class GameTest : IDisposable
         return rock;
     }
 
+    /// <summary>After the start's camera transition, gazes at the target and checks the ship turns to it.</summary>
+    protected void GazeTurnsTheShipToTheTarget()
+    {
+        Run("wait 3");
+        Transform target = Game.planeteToReach.transform;
+        Run("gaze " + target.name);
+        Run("wait 4");
+        Assert.True(Vector3.Angle(Ship.forward, target.position - Ship.position) < 5);
+    }
+
     /// <summary>Puts the ship into the target planet and lets the physics see it.</summary>
     protected static void Land()
     {

@@ -33,13 +33,13 @@ public static class Scene
         return label;
     }
 
-    /// <summary>An NGUI button on the UI layer, on its own spot of the UI plane, so gaze rays tell them apart.</summary>
+    /// <summary>An NGUI button on a layer of its own (the gaze ray skips Unity's UI layer), on its own spot of the UI plane, so gaze rays tell them apart.</summary>
     static GameObject Button(string name, GameObject panel, string caption, Action onClick)
     {
         int k = _buttons++;
         GameObject go = Obj(name, panel);
         go.transform.position = panel.transform.parent.TransformPoint(new Vector3(-7 + k % 8 * 2, 5 - k / 8 * 1.5f, 10));
-        go.layer = 5;
+        go.layer = 8;
         go.AddComponent<SphereCollider>().isTrigger = true;
         go.AddComponent<UIButton>().onClick = onClick;
         Label(name + "Label", go, caption);

@@ -59,11 +59,12 @@ public class LaserBeam : MonoBehaviour {
             var hits = Physics.RaycastAll(o.previousEnd, o.direction, d).OrderBy(h => h.distance).ToArray();
             o.previousEnd = end;
             for (int i = 0; i < hits.Length; i++) {
-                // Triggers are skipped so only solid colliders stop the beam; after the first hit
-                // hitOnCollide is cleared and no further damage is done.
+                // Triggers are skipped so only solid colliders stop the beam: it ends at the hit
+                // point, hitOnCollide is cleared and no further damage is done.
                 if (!hits[i].collider.isTrigger) {
                     o.end = hits[i].point;
                     end = o.end;
+                    o.startEndDistance = (o.end - o.start).magnitude;
                     o.hitOnCollide = false;
                     DoDamage(hits[i]);
                     break;

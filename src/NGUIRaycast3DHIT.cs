@@ -45,9 +45,8 @@ public class NGUIRaycast3DHIT : MonoBehaviour
         // The ray runs from this camera through the gaze dot.
         Ray ray = new Ray(transform.position, mDotGaze.transform.position - transform.position);
         RaycastHit hit;
-        // NameToLayer returns a layer index, not a bit mask, and its bitwise complement is used as
-        // the mask here.
-        bool didHit = Physics.Raycast(ray, out hit, 100.0f, ~LayerMask.NameToLayer("UI"));
+        // Every layer but Unity's UI layer: NameToLayer returns a layer index, shifted into a bit mask.
+        bool didHit = Physics.Raycast(ray, out hit, 100.0f, ~(1 << LayerMask.NameToLayer("UI")));
         if (didHit)
         {
             print(hit.collider.gameObject);
@@ -81,9 +80,11 @@ public class NGUIRaycast3DHIT : MonoBehaviour
     private void HandleButton(GameObject newHit)
     {
         // The countdown restarts only when the gaze moves to a different button. Staying on the
-        // same one keeps counting.
+        // same one keeps counting; the button left goes back to Normal.
         if (_currentlyOverlayedObject != newHit)
         {
+            if (_currentlyOverlayedObject != null)
+                _currentlyOverlayedObject.GetComponent<UIButton>().SetState(UIButtonColor.State.Normal, false);
             _currentlyOverlayedObject = newHit;
             // The string form of StopCoroutine is needed to stop a coroutine started by name.
             StopCoroutine("ActivateGazeCountDown");

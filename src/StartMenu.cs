@@ -180,7 +180,7 @@ public class StartMenu : Singleton<StartMenu>
 
     public void CreditButton()
     {
-        AudioManager._this.PlayMusic(Sound[currentSound], true, 1);
+        AudioManager._this.PlayMusic(Sound[currentSound % Sound.Length], true, 1);
         // Starts at 1 and cycles through Sound by wrapping with modulo, so Sound must not be
         // empty.
         currentSound = (currentSound + 1) % Sound.Length;

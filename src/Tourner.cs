@@ -60,6 +60,7 @@ public class Tourner : MonoBehaviour
 			}
 			_line.SetPosition(LineSize - 1, NextPoint(0));
 		}else if(_line){
+			Destroy (_line.sharedMaterial);
 			Destroy (_line);
 		}
     }

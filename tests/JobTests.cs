@@ -139,6 +139,15 @@ public class JobTests : GameTest
         Assert.True(Vector3.Dot(rock.GetComponent<AsteroidsMoveStreight>().mVelocity, Ship.forward) > 3);
         Assert.Equal(1, Score.GetAsteroidsDestroyed());
         Run("wait 0.5");
+
+        // A hit-on-collide beam ends where it strikes, not at its full length.
+        Get<LaserBeam>("Player").hitOnCollide = true;
+        rock = Rock(150);
+        Run("press FireButton");
+        Run("release FireButton");
+        Assert.True(Until(() => Program.Find("Laser") == null, 0.2f));
+        Assert.True(rock.GetComponent<Destructible>().currentHealth < 3);
+        Get<LaserBeam>("Player").hitOnCollide = false;
         Player._this.AutoShoot = true;
         Run("wait 0.3");
         Assert.True(Get<UISlider>("LaserEnergySlider").value < 1);

@@ -60,11 +60,11 @@ namespace Assets.ResourcesPerso.Scripts.Spawner
         {
             Debug.Log("start");
             gameObject.SetActive(true);
-            StartCoroutine(spawnAsteroidesAroundTarget());
             // Speeds are fixed once at start from the current difficulty. They do not follow
             // difficulty changes while the spawner runs.
             velocityMin = velocityMinOrigine * Singleton<ScoreManager>.Instance.getDifficultyFactor() * 7 * Singleton<GameManager>.Instance.coefSpeedPlayer;
             velocityMax = velocityMaxOrigine * Singleton<ScoreManager>.Instance.getDifficultyFactor() * 7 * Singleton<GameManager>.Instance.coefSpeedPlayer;
+            StartCoroutine(spawnAsteroidesAroundTarget());
         }
 
         public void myStop()

@@ -224,8 +224,8 @@ namespace Assets.ResourcesPerso.Scripts.UI
 
             PrintText.isActive = true;
             deadCamera.enabled = false;
-            // Always sets the running state after the switch, even after a loss.
-            currentState = State.GameIsRunning;
+            // A win or an unpause goes back to the running state; a loss keeps the state LoseAction set.
+            if (currentState != State.Other) currentState = State.GameIsRunning;
             
         }
 

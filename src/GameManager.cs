@@ -262,7 +262,7 @@ public class GameManager : Singleton<GameManager> {
             i = (i + 1) % mat.Length;
             planet.transform.localScale = Vector3.one * UnityEngine.Random.Range(.3f, .6f);
             // The curve is sampled at count/N, from 1/N up to 1, and scaled by 3.1 along x.
-            planet.transform.localPosition = new Vector3(planetePosition.Evaluate(((float)(count) / (float)(allPlanetsToReach.Length))) * 3.1f, 0, 0);
+            planet.transform.localPosition = new Vector3(planetePosition.Evaluate((float)count / allPlanetsToReach.Length) * 3.1f, 0, 0);
             planet.transform.LookAt(sun.transform.position);
             planet.transform.RotateAround(sun.transform.position, planet.transform.up, UnityEngine.Random.Range(0, 360));
             // The integer Range gives a tilt of -20..19 degrees.

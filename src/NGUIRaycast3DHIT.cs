@@ -99,7 +99,7 @@ public class NGUIRaycast3DHIT : MonoBehaviour
         _currentlyOverlayedObject = newHit.collider.gameObject;
 
         Vector3 hitInObjectSpace = newHit.collider.transform.InverseTransformVector(newHit.point - newHit.collider.transform.position);
-        float ratio = 1 * hitInObjectSpace.y;
+        float ratio = hitInObjectSpace.y;
         ratio--;
         ratio *= 0.5f;
         ratio = Mathf.Clamp(ratio, -0.1f, 0.1f);

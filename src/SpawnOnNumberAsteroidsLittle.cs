@@ -154,7 +154,7 @@ public abstract class SpawnOnNumberAsteroidsLittle : MonoBehaviour
             {
                 // Aims at a random point around the impact point. The spread scales with the
                 // player's speed coefficient.
-                Vector3 velDirDest = _impactPos.transform.position + Random.onUnitSphere * Random.Range(0f, AreaRandomVelocityDirection * Singleton<GameManager>.Instance.coefSpeedPlayer); ;
+                Vector3 velDirDest = _impactPos.transform.position + Random.onUnitSphere * Random.Range(0f, AreaRandomVelocityDirection * Singleton<GameManager>.Instance.coefSpeedPlayer);
                 _velDir = (velDirDest - _spawningPoint.transform.position).normalized;
             }
 

@@ -96,7 +96,6 @@ public class StartMenu : Singleton<StartMenu>
 
 
         UIStartMenu.SetActive(true);
-        UIStartMenu.SetActive(true);
         AsteroidsDeco.SetActive(true);
 
         // Launch motion

@@ -55,7 +55,7 @@ public class Tourner : MonoBehaviour
 				}
 			// Draws 99 points over one turn, then closes the loop on the point at angle 0.
 			for(int t = 0; t < LineSize - 1; t++){
-				float angle = (float)(6.28 * t / (double)LineSize);
+				float angle = (float)(6.28 * t / LineSize);
 				_line.SetPosition(t, NextPoint(angle));
 			}
 			_line.SetPosition(LineSize - 1, NextPoint(0));

@@ -7,10 +7,6 @@ public class fireButton : MonoBehaviour
 
     private bool isPressed;
 
-    public fireButton()
-    {
-    }
-
     /// <summary>
     /// Shoots every frame while held; the rate limit, if any, is up to WeaponsController.
     /// </summary>

@@ -180,10 +180,10 @@ namespace Assets.ResourcesPerso.Scripts.UI
             }
 
             ReachedPlanetScore.text = ReachedPlanet + "/" + Singleton<GameManager>.Instance.allPlanetsToReach.Length + " (G-" + Singleton<GameManager>.Instance.CurrentGalaxyCount + ")";
-            ThisFlyTimeScore.text = "" + Mathf.Round((Singleton<ScoreManager>.Instance.GetCurrentGameScore().GetCurrentFlyTime()));
-            TotalFlyTimeScore.text = "" + Mathf.Round((float)(Singleton<ScoreManager>.Instance.GetCurrentGameScore().GetTotalFlyTime()));
+            ThisFlyTimeScore.text = "" + Mathf.Round(Singleton<ScoreManager>.Instance.GetCurrentGameScore().GetCurrentFlyTime());
+            TotalFlyTimeScore.text = "" + Mathf.Round(Singleton<ScoreManager>.Instance.GetCurrentGameScore().GetTotalFlyTime());
             AsteroidsDestroyedScore.text = "" + Singleton<ScoreManager>.Instance.GetCurrentGameScore().GetAsteroidsDestroyed();
-            ScoreScore.text = "" + Mathf.Round((float)(Singleton<ScoreManager>.Instance.GetCurrentGameScore().GetScore()));
+            ScoreScore.text = "" + Mathf.Round(Singleton<ScoreManager>.Instance.GetCurrentGameScore().GetScore());
 
             // tipsToDisplay must not be empty, or indexing throws.
             tips.text = tipsToDisplay[Random.Range(0, tipsToDisplay.Length)];

@@ -121,8 +121,8 @@ public class GameManager : Singleton<GameManager> {
     {
         // Kills the player without animation or broadcast before spawned objects are cleared.
         Player._this.GetComponent<Destructible>().goDeathNoAnimationNoBroadcastListenner();
-        GameObject[] asteroids = GameObject.FindGameObjectsWithTag("ParticleToClean");
-        foreach (GameObject spawned in asteroids)
+        GameObject[] particles = GameObject.FindGameObjectsWithTag("ParticleToClean");
+        foreach (GameObject spawned in particles)
         {
             Destroy(spawned);
         }
@@ -130,10 +130,10 @@ public class GameManager : Singleton<GameManager> {
         GameObject[] asteroidsToClean = GameObject.FindGameObjectsWithTag("SpawnedAsteroides");
         foreach (GameObject spawned in asteroidsToClean)
         {
-            Asteroides cld = spawned.GetComponent<Asteroides>();
-            if (cld != null)
+            Asteroides asteroid = spawned.GetComponent<Asteroides>();
+            if (asteroid != null)
             {
-                cld.leavingArea();
+                asteroid.leavingArea();
             }
         }
 

@@ -118,10 +118,10 @@ public class LaserBeam : MonoBehaviour {
                 CameraManager.Instance.shake(0.2f, 1 * distToShake);
         }
         else {
-            AsteroidsMoveStreight as1 = hit.collider.gameObject.GetComponent<AsteroidsMoveStreight>();
-            if (as1) {
-                Vector3 directiondwek = (hit.point - Player._this.transform.position).normalized;
-                as1.mVelocity += directiondwek*Player._this.ThisTransform.GetComponent<SpaceController>().maxVelocity * 0.2f;
+            AsteroidsMoveStreight asteroid = hit.collider.gameObject.GetComponent<AsteroidsMoveStreight>();
+            if (asteroid) {
+                Vector3 pushDirection = (hit.point - Player._this.transform.position).normalized;
+                asteroid.mVelocity += pushDirection*Player._this.ThisTransform.GetComponent<SpaceController>().maxVelocity * 0.2f;
             }
         }
 

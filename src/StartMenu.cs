@@ -86,13 +86,13 @@ public class StartMenu : Singleton<StartMenu>
 
         //We have to reset the parent of camera, because it is child of sun, and sun have been scaled up
         Transform sunTr = Singleton<CameraManager>.Instance.transform.parent;
-        Vector3 sunScale = Singleton<CameraManager>.Instance.transform.localScale;
+        Vector3 cameraScale = Singleton<CameraManager>.Instance.transform.localScale;
         // The camera is moved under the sun while the sun's scale is restored. It is then put back
         // on its previous parent and its saved local scale is reapplied.
         Singleton<CameraManager>.Instance.transform.parent = Sun.transform;
         Sun.transform.localScale = originalSunScale;
         Singleton<CameraManager>.Instance.transform.parent = sunTr;
-        Singleton<CameraManager>.Instance.transform.localScale = sunScale;
+        Singleton<CameraManager>.Instance.transform.localScale = cameraScale;
 
 
         UIStartMenu.SetActive(true);

@@ -227,7 +227,7 @@ public class GameManager : Singleton<GameManager> {
         get
         {
             // 17 landings with 8 planets gives galaxy 2.
-            return (int)Math.Floor((double)Singleton<ScoreManager>.Instance.GetCurrentGameScore().GetNumberPlanetLanded() / (double)allPlanetsToReach.Length);
+            return (int)Math.Floor((double)Singleton<ScoreManager>.Instance.GetCurrentGameScore().GetNumberPlanetLanded() / allPlanetsToReach.Length);
         }
     }
 

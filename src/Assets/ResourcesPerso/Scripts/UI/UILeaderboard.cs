@@ -27,7 +27,7 @@ namespace Assets.ResourcesPerso.Scripts.UI
             // so every list must hold exactly one label beforehand.
             for (int i = 0; i < 9; i++)
             {
-                GameObject go = Instantiate(scores[0].gameObject) as GameObject;
+                GameObject go = Instantiate(scores[0].gameObject);
                 go.transform.parent = scores[0].transform.parent;
                 go.transform.localScale = scores[0].transform.localScale;
                 // Each clone steps down along this object's up axis. For example, i = 2 places the
@@ -36,14 +36,14 @@ namespace Assets.ResourcesPerso.Scripts.UI
                 go.transform.rotation = scores[0].transform.rotation;
                 scores.Add(go.GetComponent<UILabel>());
 
-                go = Instantiate(names[0].gameObject) as GameObject;
+                go = Instantiate(names[0].gameObject);
                 go.transform.parent = names[0].transform.parent;
                 go.transform.localScale = names[0].transform.localScale;
                 go.transform.position = names[0].transform.position + ESPACE_DIPLAY * (i + 1) * transform.up;
                 go.transform.rotation = scores[0].transform.rotation;
                 names.Add(go.GetComponent<UILabel>());
 
-                go = Instantiate(number[0].gameObject) as GameObject;
+                go = Instantiate(number[0].gameObject);
                 go.transform.parent = number[0].transform.parent;
                 go.transform.localScale = number[0].transform.localScale;
                 go.transform.position = number[0].transform.position + ESPACE_DIPLAY * (i + 1) * transform.up;
